@@ -11,7 +11,7 @@ namespace ServerClassSpace
         public RegistryKey GetSoftwareRoot()
         {
             string hkeyPath = IntPtr.Size == 8 ? @"Software\\Wow6432Node" : "Software";
-            return Registry.LocalMachine.OpenSubKey(hkeyPath);
+            return Registry.LocalMachine.OpenSubKey(hkeyPath, true);
         }
 
         public bool WriteRegistry(RegistryKey parentKey, string subKey, string valueName, object value) {
