@@ -18,7 +18,7 @@ namespace ServerClassSpace
             try {
                 RegistryKey keyDb = parentKey.OpenSubKey(subKey, true);
                 if(keyDb == null) keyDb = parentKey.CreateSubKey(subKey);
-                keyDb.SetValue(valueName, value);
+                using (keyDb) keyDb.SetValue(valueName, value);
                 return true;
             }
 	        catch (Exception) {
@@ -30,9 +30,9 @@ namespace ServerClassSpace
             RegistryKey keyDb;
             object value = null;
             try {
-                keyDb = parentKey.OpenSubKey(subKey, true);
+                keyDb = parentKey.OpenSubKey(subKey);
                 if (keyDb == null) throw new Exception();
-                value = keyDb.GetValue(valueName);
+                using (keyDb) value = keyDb.GetValue(valueName);
                 return value;
             }
             catch (Exception) {
@@ -46,7 +46,7 @@ namespace ServerClassSpace
             {
                 RegistryKey keyDb = parentKey.OpenSubKey(subKey, true);
                 if (keyDb == null) throw new Exception();
-                keyDb.DeleteValue(valueName);
+                using (keyDb) keyDb.DeleteValue(valueName);
                 return true;
             }
             catch (Exception)
