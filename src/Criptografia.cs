@@ -14,7 +14,7 @@ namespace ServerClassSpace
             if (str != "")
             {
                 string CaracterHEX = "";
-                int x, KeyLength, KeyPos, offset, srcPos, srcAsc, RandomAsc, TempSrcAsc = 0;
+                int KeyLength, KeyPos, offset, srcPos, srcAsc, RandomAsc, TempSrcAsc = 0;
                 Random rnd = new Random();
 
                 while (true)
@@ -43,8 +43,7 @@ namespace ServerClassSpace
                     }
                     TempSrcAsc = Key[KeyPos-1];
 
-                    x =  srcAsc ^ TempSrcAsc;
-                    srcAsc = x;
+                    srcAsc = srcAsc ^ TempSrcAsc;
 
                     if (Convert.ToString(srcAsc, 16).ToUpper().Length>1)
                     {
