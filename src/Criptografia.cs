@@ -14,7 +14,7 @@ namespace ServerClassSpace
             if (str != "")
             {
                 string CaracterHEX = "";
-                int KeyLength, KeyPos, offset, srcPos, srcAsc, RandomAsc, TempSrcAsc = 0;
+                int KeyLength, KeyPos, offset, srcPos, srcAsc, RandomAsc, KeyAsc = 0;
                 Random rnd = new Random();
 
                 while (true)
@@ -41,9 +41,9 @@ namespace ServerClassSpace
                     {
                         KeyPos = 1;
                     }
-                    TempSrcAsc = Key[KeyPos-1];
+                    KeyAsc = Key[KeyPos-1];
 
-                    srcAsc = srcAsc ^ TempSrcAsc;
+                    srcAsc = srcAsc ^ KeyAsc;
 
                     if (Convert.ToString(srcAsc, 16).ToUpper().Length>1)
                     {
@@ -76,7 +76,7 @@ namespace ServerClassSpace
             {
                 if (str != "")
                 {
-                    int x, KeyLength, KeyPos, offset, srcPos, srcAsc, TempSrcAsc;
+                    int x, KeyLength, KeyPos, offset, srcPos, srcAsc, KeyAsc;
 
                     KeyLength = Key.Length;
                     offset = Convert.ToInt32(str.Substring(0, 2), 16);
@@ -94,8 +94,8 @@ namespace ServerClassSpace
                         {
                             KeyPos = 1;
                         }
-                        TempSrcAsc = Key[KeyPos-1];
-                        x = srcAsc ^ TempSrcAsc;
+                        KeyAsc = Key[KeyPos-1];
+                        x = srcAsc ^ KeyAsc;
                         if (x <= offset)
                         {
                             x = 255 + x - offset;
